@@ -140,6 +140,7 @@ namespace quariTra
             this.clearToolStripMenuItem.Name = "clearToolStripMenuItem";
             this.clearToolStripMenuItem.Size = new System.Drawing.Size(101, 22);
             this.clearToolStripMenuItem.Text = "Clear";
+            this.clearToolStripMenuItem.Click += new System.EventHandler(this.toolStripSplitButton1_ButtonClick);
             // 
             // toolStripStatusLabel1
             // 

@@ -106,9 +106,8 @@ namespace quariTra
             }
             else
             {
-                // Reads Items.Count off the UI thread; the logged text is the collection's type
-                // name, not the port list.
-                logger.DebugFormat("Init: Serial Ports [{0}]", cbPort.Items.ToString());
+                // Reads Items.Count and the port names off the UI thread.
+                logger.DebugFormat("Init: Serial Ports [{0}]", string.Join(", ", cbPort.Items.Cast<object>()));
                 cbPort.Invoke((MethodInvoker)(() => cbPort.SelectedIndex = (0)));
             }
         }
@@ -224,8 +223,12 @@ namespace quariTra
             if (btnConnect.Text == "Connect")
             {
                 statusmessage(string.Format("Trying {0} at {1} baud...", cbPort.Text, cbBaud.Text));
-                // The connected unit is always address mbid, set to 42 in Load; the choice in the
-                // Discover list is not read here.
+                // The connected unit is the address before the first space of the Discover choice
+                // ("<id> i-captor <sn>:<location>", or the preset "42"); an empty box keeps mbid.
+                if (cbMBid.Text.Length > 0)
+                {
+                    mbid = byte.Parse(cbMBid.Text.Split(' ')[0]);
+                }
                 if (!mb.Open(cbPort.Text, int.Parse(cbBaud.Text), 8, Parity.None, StopBits.One))
                 {
                     statusmessage(string.Format("Can't open port [{0}]", cbPort.Text));
