@@ -45,7 +45,16 @@ namespace quariTra.Tests
 
         public static bool Logged(string message) => Log.GetEvents().Any(e => e.RenderedMessage.Contains(message));
 
-        public void Click(string button) => Get<Button>(button).PerformClick();
+        /// <summary>Opens the button's tab, as a person would, and presses it.</summary>
+        public void Click(string name)
+        {
+            Button button = Get<Button>(name);
+            if (button.Parent is TabPage page)
+            {
+                ((TabControl)page.Parent).SelectedTab = page;
+            }
+            button.PerformClick();
+        }
 
         /// <summary>Runs the program's events until the condition holds.</summary>
         public void Until(Func<bool> condition, int seconds = 10)
@@ -72,6 +81,7 @@ namespace quariTra.Tests
             TextBox box = Get<TextBox>(textBox);
             box.Focus();
             box.Text = text;
+            // Mono's SendKeys does not reach a window under Xvfb: the key is raised as the box raises it.
             typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyPressEventArgs('\r') });
         }
 
