@@ -80,7 +80,7 @@ def answer(frame):
         return None
     reg, value = frame[2] << 8 | frame[3], frame[4] << 8 | frame[5]
     regs = registers(address, time.monotonic())
-    if function == 3 and all(r in regs for r in range(reg, reg + value)):
+    if function == 3 and value <= 125 and all(r in regs for r in range(reg, reg + value)):
         body = bytes([address, 3, 2 * value]) + b''.join(regs[r].to_bytes(2, 'big') for r in range(reg, reg + value))
     elif function == 6 and address == ADDRESS and reg == 115:
         avg_reset = value
