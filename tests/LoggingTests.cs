@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -8,12 +9,7 @@ namespace quariTra.Tests
 {
     public class LoggingTests
     {
-        static string TempCsv()
-        {
-            string path = Path.GetTempFileName() + ".csv";
-            File.Delete(path);
-            return path;
-        }
+        static string TempCsv() => Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
 
         [Fact]
         public void Each_new_tick_appends_a_line_to_the_grid()
