@@ -96,6 +96,7 @@ namespace quariTra
         /// </summary>
         private void PopulateSerialPorts()
         {
+            string port = (string)this.cbPort.Invoke((Func<string>)(() => cbPort.Text));
             this.cbPort.Invoke((MethodInvoker)(() => cbPort.Items.Clear()));
             this.cbPort.Invoke((MethodInvoker)(() => cbPort.Items.AddRange(SerialPort.GetPortNames())));
 
@@ -108,7 +109,8 @@ namespace quariTra
             {
                 // Reads Items.Count and the port names off the UI thread.
                 logger.DebugFormat("Init: Serial Ports [{0}]", string.Join(", ", cbPort.Items.Cast<object>()));
-                cbPort.Invoke((MethodInvoker)(() => cbPort.SelectedIndex = (0)));
+                // The chosen port stays selected while it is still listed; else the first is.
+                cbPort.Invoke((MethodInvoker)(() => cbPort.SelectedIndex = Math.Max(0, cbPort.Items.IndexOf(port))));
             }
         }
 
@@ -174,8 +176,8 @@ namespace quariTra
                 cbMBid.Items.Clear();
                 int ndevices = 0;
                 // Probes every address 1–254 with a 16-register string read at 950; a "No Data"
-                // error is taken as an empty address and not listed, while any other error is
-                // listed as "other" and counted.
+                // error is taken as an empty address and not listed, while any other answer or
+                // error is listed as "other" and counted.
                 for (byte id = 1; id < 255; ++id)
                 {
                     try
@@ -198,6 +200,7 @@ namespace quariTra
                         {
                             s = string.Format("{0} other {1}", id, s);
                             cbMBid.Items.Add(s);
+                            ++ndevices;
                         }
                     }
                     catch (Exception exp)
@@ -309,14 +312,14 @@ namespace quariTra
             catch (Exception exp)
             {
                 statusmessage(string.Format("Trig: {0}", exp.ToString()));
+                // Blanking lblSerial marks the unit as lost; the next successful tick sees the
+                // empty label, re-reads the serial number and, if it differs from the one saved
+                // here when the unit was first lost, restarts the CSV header.
                 if (lblSerial.Text.Length>0)
                 { 
                     logger.Warn("i-captor: No response - no further messages till reconnect.");
+                    oserial = lblSerial.Text;
                 }
-                // Blanking lblSerial marks the unit as lost; the next successful tick sees the
-                // empty label, re-reads the serial number and, if it differs from the one saved
-                // here, restarts the CSV header.
-                oserial = lblSerial.Text;
                 lblSerial.Text = "";
                 tmrLiveData.Enabled = true;
                 return;
@@ -503,7 +506,7 @@ namespace quariTra
 
         /// <summary>
         /// Any toggle resets the steady-state count; when turned on, the timer is paused so no data
-        /// line is appended before the unit and name header rows.
+        /// line is appended before the unit and name header rows, and runs again only if it ran.
         /// </summary>
         private void cbLogger_CheckedChanged(object sender, EventArgs e)
         {
@@ -512,10 +515,11 @@ namespace quariTra
             
             if (cbLogger.Checked)
             {
+                bool polling = tmrLiveData.Enabled;
                 tmrLiveData.Enabled = false; 
 
                 // An empty file name opens the browse dialog; if it is still empty after that,
-                // logging is switched back off and polling resumes.
+                // logging is switched back off and polling resumes if it ran.
                 if (tbLogFileName.Text.Length == 0)
                 {
                     btnLogBrowse_Click(null, null);
@@ -524,7 +528,7 @@ namespace quariTra
                 if (tbLogFileName.Text.Length == 0)
                 {
                     cbLogger.Checked = false;
-                    tmrLiveData.Enabled = true;
+                    tmrLiveData.Enabled = polling;
                     return;
                 }
 
@@ -553,7 +557,7 @@ namespace quariTra
                         writer.WriteRow(csvrow);
                     }
                 }
-                tmrLiveData.Enabled = true;
+                tmrLiveData.Enabled = polling;
             }
         }
 
@@ -662,8 +666,9 @@ namespace quariTra
  
             // Tries each listed port at every baud rate, at address mbid only; the first port and
             // baud that return a serial and location are selected and the baud loop stops, though
-            // later ports are still tried.
-            foreach (String port in cbPort.Items)
+            // later ports are still tried. A copy of the list is gone through, as a port that
+            // appears or goes away meanwhile refills cbPort.
+            foreach (String port in cbPort.Items.Cast<String>().ToArray())
             {
                 bool wasopen = true;
                 

@@ -75,7 +75,11 @@ namespace quariTra.Tests
                 Assert.Equal(unit.Port, shown.Get<ComboBox>("cbPort").Text);
                 Assert.Equal("115200", shown.Get<ComboBox>("cbBaud").Text);
                 unit.Signal(Unit.SIGSTOP);
-                shown.Click("btnScanSerial");
+                // A port that appears during the scan refills the port list it goes through.
+                using (new Unit("/dev/ttyUSB5"))
+                {
+                    shown.Click("btnScanSerial");
+                }
                 Assert.Equal("No i-captors found", shown.Status);
             }
         }
