@@ -362,13 +362,13 @@ namespace quariTra
                             case 0: fVal = mb.ReadFloat(mbid, (UInt16)(short)gr.Cells["MBReg"].Value);
                                     gr.Cells["Val"].Value = string.Format("{0:0.000}", fVal);
                                     break;
-                            case 1: fVal = (float)mb.ReadI16(mbid, (UInt16)(short)gr.Cells["MBReg"].Value);
+                            case 1: fVal = mb.ReadI16(mbid, (UInt16)(short)gr.Cells["MBReg"].Value);
                                     gr.Cells["Val"].Value = string.Format("{0:0}", fVal);
                                     break;
                             // The cast to UInt32 makes a reading with the top bit set show as a
                             // large positive number rather than a negative one, e.g. 0xFFFFFFFF
                             // shows as 4294967295.
-                            case 2: fVal = (float)(UInt32)mb.ReadI32(mbid, (UInt16)(short)gr.Cells["MBReg"].Value);
+                            case 2: fVal = (UInt32)mb.ReadI32(mbid, (UInt16)(short)gr.Cells["MBReg"].Value);
                                     gr.Cells["Val"].Value = string.Format("{0:0}", fVal);
                                     break;
                             default: throw new InvalidOperationException("Invalid Data Type");
@@ -378,9 +378,7 @@ namespace quariTra
                         // whatever unit they had.
                         if (gr.Cells["tag"].Value != System.DBNull.Value)
                         {
-                            string unit;
-                            unit = mb.ReadString(mbid, (UInt16)(short)gr.Cells["tag"].Value, 6);
-                            gr.Cells["Unit"].Value = unit;
+                            gr.Cells["Unit"].Value = mb.ReadString(mbid, (UInt16)(short)gr.Cells["tag"].Value, 6);
                         }
                         logger.InfoFormat("Torderia: [{3}] {0}:{1} {2}",gr.Cells[0].Value, gr.Cells[1].Value, gr.Cells[2].Value, lblSerial.Text);
 
